@@ -1,0 +1,44 @@
+using System.Web;
+using System.Runtime.CompilerServices;
+
+
+namespace FennoNex.Common.Cookie
+{
+    /// <summary>
+    /// Reads come from the request cookies captured at construction, and writes go to the response.
+    /// A value set during a request is therefore not read back within it. Needs
+    /// HttpContext.Current.
+    /// </summary>
+    public class CookieStateManager
+    {
+        private const string prixCookieName = "COOKIE_{0}";
+        private HttpCookieCollection cookieContext;
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public CookieStateManager()
+        {
+            cookieContext = System.Web.HttpContext.Current.Request.Cookies;
+        }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        protected void SetCookieValue(string cookieName, string cookieValue)
+        {
+            // Names get a prefix: "SwitchFlag" is stored as "COOKIE_SwitchFlag".
+            string cookieAllName = string.Format(prixCookieName, cookieName);
+            System.Web.HttpContext.Current.Response.Cookies[cookieAllName].Value = cookieValue;
+        }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        protected string GetCookieValue(string cookieName)
+        {
+            if (cookieContext != null && cookieContext.Count > 0)
+            {
+                string cookieAllName = string.Format(prixCookieName, cookieName);
+                HttpCookie c = cookieContext[cookieAllName];
+                if (c != null)
+                {
+                    return c.Value;
+                }
+            }
+            // A missing cookie or an empty collection gives string.Empty.
+            return string.Empty;
+        }
+    }
+}

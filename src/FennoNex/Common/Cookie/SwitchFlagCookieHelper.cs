@@ -1,0 +1,38 @@
+using System.Web;
+using System.Runtime.CompilerServices;
+
+namespace FennoNex.Common.Cookie
+{
+    /// <summary>
+    /// Reads the "SwitchFlag" cookie; SetValue takes the name without the COOKIE_ prefix.
+    /// </summary>
+    public class SwitchFlagCookieHelper:CookieStateManager
+    {
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public SwitchFlagCookieHelper()
+        { }
+
+        /// <summary>
+        /// 经营转开关
+        /// </summary>
+        public string SwtichFlag
+        {
+            // Empty string when the cookie is absent.
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get { return GetCookieValue("SwitchFlag"); }
+        }
+
+         /// <summary>
+        /// 设置值
+        /// </summary>
+        /// <param name="cookieName"></param>
+        /// <param name="cookieValue"></param>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void SetValue(string cookieName, string cookieValue)
+        {
+            // Pass "SwitchFlag" here to set what SwtichFlag reads, since the prefix is added
+            // below.
+            this.SetCookieValue(cookieName,cookieValue);
+        }
+    }
+}

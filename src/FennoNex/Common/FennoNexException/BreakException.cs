@@ -1,0 +1,9 @@
+namespace FennoNex.Common.FennoNexException
+{
+    public class BreakException : BaseException
+    {
+        public BreakException(string message) : base(message)
+        { 
+        }
+    }
+}

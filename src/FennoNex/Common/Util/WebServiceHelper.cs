@@ -1,0 +1,10 @@
+using System.IO.Compression;
+using System.Xml.Serialization;
+
+namespace FennoNex.Common.Util
+{
+    public class WebServiceHelper
+    {
+        
+    } 
+}
