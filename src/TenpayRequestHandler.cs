@@ -27,7 +27,7 @@ public class TenpayRequestHandler : RequestHandler
      
         //设置package的默认值
         SetParameter("requestType", "1");
-        SetParameter("timestamp",DateTime.Now.ToString("yyyyMMddhhmmss"));
+        SetParameter("timestamp",DateTime.Now.ToString("yyyyMMddHHmmss"));
         SetParameter("uid", "");
         SetParameter("subject", "");    //商品名称，必填
         SetParameter("body", "");       //商品描述, 自定义项

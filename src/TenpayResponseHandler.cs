@@ -24,7 +24,7 @@ public class TenpayResponseHandler : ResponseHandler
         string total_fee = GetParameter("total_fee");
         string fee_type = GetParameter("fee_type");
         string bargainor_id = GetParameter("bargainor_id");
-        string trade_state = GetParameter("trade_state").ToUpper();
+        string sign = GetParameter("sign").ToUpper();
         string key = GetKey;
 
         StringBuilder sb = new StringBuilder();
@@ -39,7 +39,7 @@ public class TenpayResponseHandler : ResponseHandler
 
         sb.Append("key" + "=" + key);
         string md5Sign = MD5Util.GetMD5(sb.ToString(), GetCharset());
-        DebugInfo = sb.ToString() + "\n" + "md5签名:" + md5Sign + "&tenpaysign=" + trade_state;
-        return md5Sign.Equals(trade_state);
+        DebugInfo = sb.ToString() + "\n" + "md5签名:" + md5Sign + "&tenpaysign=" + sign;
+        return md5Sign.Equals(sign);
     }
 }

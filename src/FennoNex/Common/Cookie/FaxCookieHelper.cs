@@ -1,5 +1,4 @@
 using FennoNex.Framework.Common;
-using FennoNex.Framework.Common.Cookie;
 
 namespace FennoNex.Common.Cookie
 {

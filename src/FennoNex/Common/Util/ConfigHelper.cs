@@ -29,8 +29,7 @@ namespace FennoNex.Common.Util
         /// </summary>
         public static bool IsTenpayMaintain
         {
-            // This switch is driven by the IsServicesMaintain setting.
-            get{ return ConvertHelper.ToBoolean(ConfigurationManager.AppSettings["IsServicesMaintain"]);}
+            get{ return ConvertHelper.ToBoolean(ConfigurationManager.AppSettings["IsTenpayMaintain"]);}
         }
         /// <summary>
         /// 是否国付宝处于维护阶段
