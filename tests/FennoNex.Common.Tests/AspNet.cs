@@ -17,7 +17,7 @@ namespace FennoNex.Common.Tests
         {
             if (host == null)
             {
-                host = (AspNet)ApplicationHost.CreateApplicationHost(typeof(AspNet), "/", AppDomain.CurrentDomain.BaseDirectory);
+                host = (AspNet)ApplicationHost.CreateApplicationHost(typeof(AspNet), "/", AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/') + "/");
             }
             string error = host.Invoke(body, arg);
             if (error != null)

@@ -32,9 +32,7 @@ namespace FennoNex.Common.Util
                     index = post_fee.IndexOf("|");
                     post = post_fee.Substring(0, index + 1);
 
-                    // Removes every occurrence of the first segment including its "|", not only
-                    // the leading one.
-                    post_fee = post_fee.Replace(post, "");
+                    post_fee = post_fee.Substring(post.Length);
 
                     index = post_fee.IndexOf("元");
                     post = post_fee.Substring(0, index);
@@ -45,13 +43,13 @@ namespace FennoNex.Common.Util
                     index = post_fee.IndexOf("|");
                     post = post_fee.Substring(0, index + 1);
 
-                    post_fee = post_fee.Replace(post, "");
+                    post_fee = post_fee.Substring(post.Length);
 
                     //EMS
                     index = post_fee.IndexOf("|");
                     post = post_fee.Substring(0, index + 1);
 
-                    post_fee = post_fee.Replace(post, "");
+                    post_fee = post_fee.Substring(post.Length);
 
                     post = post_fee;
                     

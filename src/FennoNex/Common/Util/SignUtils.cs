@@ -42,7 +42,7 @@ namespace FennoNex.Common.Util
             foreach (string key in keys)
             {
                 value = sPara[key];
-                if (value != null && "sign".CompareTo(key) != 0)
+                if (value != null)
                 {
                     sbHtml.Append(key + "=" + HttpUtility.UrlEncode(value, System.Text.Encoding.GetEncoding("UTF-8")) + "&");
                 }
@@ -80,6 +80,7 @@ namespace FennoNex.Common.Util
                 sbHtml.Remove(sbHtml.Length - 1, 1);
             }
             sbHtml.Append(ClientKey);
+            paras["sign"] = MD5Util.GetMD5(sbHtml.ToString(), "utf-8").ToLower();
 
             return paras;
         }

@@ -315,7 +315,7 @@ namespace FennoNex.Common.Util
         public static bool ValidateEngligSring(string text)
         {
             bool flgSpec = false;
-            flgSpec = !Regex.IsMatch(text, @"^[a-zA-Z]+$");
+            flgSpec = Regex.IsMatch(text, @"^[a-zA-Z]+$");
 
             return flgSpec;
         }
