@@ -15,27 +15,37 @@ namespace FennoNex.Common.Tests
 
         public static void Run(Action<object> body, object arg = null)
         {
+            Call(body, arg);
+        }
+
+        public static object Get(Func<object, object> body, object arg = null)
+        {
+            return Call(body, arg);
+        }
+
+        private static object Call(Delegate body, object arg)
+        {
             if (host == null)
             {
                 host = (AspNet)ApplicationHost.CreateApplicationHost(typeof(AspNet), "/", AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/') + "/");
             }
-            string error = host.Invoke(body, arg);
-            if (error != null)
+            object[] outcome = host.Invoke(body, arg);
+            if (outcome[1] != null)
             {
-                throw new Xunit.Sdk.XunitException(error);
+                throw new Xunit.Sdk.XunitException((string)outcome[1]);
             }
+            return outcome[0];
         }
 
-        public string Invoke(Action<object> body, object arg)
+        public object[] Invoke(Delegate body, object arg)
         {
             try
             {
-                body(arg);
-                return null;
+                return new[] { body.DynamicInvoke(arg), null };
             }
-            catch (Exception e)
+            catch (System.Reflection.TargetInvocationException e)
             {
-                return e.ToString();
+                return new object[] { null, e.InnerException.ToString() };
             }
             finally
             {

@@ -4,7 +4,7 @@ using System.Runtime.CompilerServices;
 namespace FennoNex.Common.Cookie
 {
     /// <summary>
-    /// Reads the "SwitchFlag" cookie; SetValue takes the name without the COOKIE_ prefix.
+    /// Reads the CookieNameManager.SwtichFlag cookie; SetValue takes the name without the COOKIE_ prefix.
     /// </summary>
     public class SwitchFlagCookieHelper:CookieStateManager
     {
@@ -19,7 +19,7 @@ namespace FennoNex.Common.Cookie
         {
             // Empty string when the cookie is absent.
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return GetCookieValue("SwitchFlag"); }
+            get { return GetCookieValue(CookieNameManager.SwtichFlag); }
         }
 
          /// <summary>
@@ -30,7 +30,7 @@ namespace FennoNex.Common.Cookie
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void SetValue(string cookieName, string cookieValue)
         {
-            // Pass "SwitchFlag" here to set what SwtichFlag reads, since the prefix is added
+            // Pass CookieNameManager.SwtichFlag here to set what SwtichFlag reads, since the prefix is added
             // below.
             this.SetCookieValue(cookieName,cookieValue);
         }

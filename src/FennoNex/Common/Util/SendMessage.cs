@@ -3,6 +3,7 @@ using System.Configuration;
 using System.Data;
 using System.IO;
 using System.Net;
+using System.Net.Mail;
 using System.Text;
 using System.Web;
 using FennoNex.Common.FennoNexException;
@@ -22,6 +23,14 @@ namespace FennoNex.Common.Util
         /// <param name="body"></param>
         public void SendEmailMsg(string email, string body)
         {
+            // 发件人、SMTP服务器和端口取自配置文件的mailSettings
+            using (SmtpClient client = new SmtpClient())
+            using (MailMessage message = new MailMessage())
+            {
+                message.To.Add(email);
+                message.Body = body;
+                client.Send(message);
+            }
         }
 
         /// <summary>
@@ -37,9 +46,7 @@ namespace FennoNex.Common.Util
             string url = "";
 
             bool result = false;
-            // Only the signature prefix is URL-encoded here. The body is appended exactly as the
-            // caller passes it.
-            string content = HttpUtility.UrlEncode("【示例支付】") + body;
+            string content = HttpUtility.UrlEncode("【示例支付】" + body);
             string cell = HttpUtility.UrlEncode(phone);
             try
             {
@@ -98,10 +105,7 @@ namespace FennoNex.Common.Util
                         }
                         break;
                     case 3:
-                        if (url.Contains("指定的模版ID不归属当前用户"))
-                        {
-                            result = false;
-                        }
+                        result = !url.Contains("指定的模版ID不归属当前用户");
                         break;
                     default:
                         break;
