@@ -29,6 +29,11 @@ namespace FennoNex.Common.Util
         }
 
         public void Dispose()
-        {}
+        {
+            // 耗时秒数、期间第0代垃圾回收次数和操作说明
+            Console.WriteLine("{0:0.000}s (GCs={1}) {2}",
+                (Stopwatch.GetTimestamp() - m_startTime) / (double)Stopwatch.Frequency,
+                GC.CollectionCount(0) - m_collectionCount, m_text);
+        }
     }
 }
