@@ -62,24 +62,7 @@ namespace FennoNex.Common.Util
         /// <returns></returns>
         public static Dictionary<string, string> GetSignedParas(Dictionary<string, string> paras)
         {
-            StringBuilder sbHtml = new StringBuilder();
-            System.Collections.ArrayList keys = new System.Collections.ArrayList(paras.Keys);
-            keys.Sort();
-            string value;
-            foreach (string key in keys)
-            {
-                value = paras[key];
-                if (value != null && ("".CompareTo(value)) != 0 && "sign".CompareTo(key) != 0 && "key".CompareTo(key) != 0)
-                {
-                    sbHtml.Append(key + "=" + value + "&");
-                }
-            }
-
-            if (sbHtml.Length > 0)
-            {
-                sbHtml.Remove(sbHtml.Length - 1, 1);
-            }
-            sbHtml.Append(ClientKey);
+            StringBuilder sbHtml = GetSignedParasStringBuilder(paras, ClientKey);
             paras["sign"] = MD5Util.GetMD5(sbHtml.ToString(), "utf-8").ToLower();
 
             return paras;
