@@ -22,8 +22,11 @@ namespace FennoNex.Common.Tests
             Assert.False(StringHelper.IsDateTime("2026-12-14"));
             Assert.True(StringHelper.IsEmailFormat("li.lei@shop.test"));
             Assert.False(StringHelper.IsEmailFormat("li.lei@shop"));
+            Assert.True(StringHelper.IsEmailFormat("li.lei@Mail.Shop.com.cn"));
             Assert.True(StringHelper.IsPhoneNumber("13912345678"));
             Assert.False(StringHelper.IsPhoneNumber("14912345678"));
+            Assert.False(StringHelper.IsPhoneNumber("13x12345678"));
+            Assert.False(StringHelper.IsPhoneNumber("139123456789"));
             Assert.True(StringHelper.ValidateEngligOrNumberSring("ab1中"));
             Assert.False(StringHelper.ValidateEngligOrNumberSring("a b"));
             Assert.True(StringHelper.ValidateEngligSring("abc"));
@@ -156,11 +159,13 @@ namespace FennoNex.Common.Tests
 
             Assert.Equal("1", builder.GetAndRemoveEqualQueryString("STATE"));
             Assert.DoesNotContain("state", condition.Where);
+            Assert.Equal("", builder.GetAndRemoveEqualQueryString("state"));
             builder.Clear();
             builder.AddDateRangeQueryString("until", "", "9999-12-31");
             Assert.Equal("until < '9999-12-31 00:00:00.000' ", condition.Where);
             builder.Clear();
             Assert.Equal("", condition.Where);
+            Assert.Equal("name=pen", new QueryStringBuilder(System.Web.HttpUtility.ParseQueryString("name=pen&bare")).ToString());
 
             var columns = new ColumnValueBuilder();
             columns.SetColumnValue("Name", "pen");

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Text.RegularExpressions;
@@ -27,7 +28,10 @@ namespace FennoNex.Common.Util
             // With no resolver, the document's external DTDs and entities are not fetched while
             // loading.
             doc.XmlResolver = null;
-            doc.Load(typeof(LogisticsHelper).Assembly.GetManifestResourceStream(file));
+            using (Stream stream = typeof(LogisticsHelper).Assembly.GetManifestResourceStream(file))
+            {
+                doc.Load(stream);
+            }
 
             XmlNodeList nodes = doc.DocumentElement.SelectSingleNode("body").ChildNodes;
 

@@ -84,7 +84,7 @@ namespace FennoNex.Common.Util
             {
                 foreach (string key in queryString.AllKeys)
                 {
-                    likeStringCollection.Add(key, queryString[key]);
+                    AddLikeQueryString(key, queryString[key]);
                 }
             }
         }
@@ -206,7 +206,11 @@ namespace FennoNex.Common.Util
             {
                 return "";
             }
-            string str = equalStringCollection[paramName];
+            string str;
+            if (!equalStringCollection.TryGetValue(paramName, out str))
+            {
+                return "";
+            }
             equalStringCollection.Remove(paramName);
             return str;
         }

@@ -186,7 +186,7 @@ namespace FennoNex.Common.Util
             {
                 for (int i = 0; i < numCount; i++)
                 {
-                    int index = NextRandomInt(random, allCodeArray.Length - 1);
+                    int index = NextRandomInt(random, allCodeArray.Length);
                     // An index equal to the previous one restarts the whole string. Equal
                     // characters can still sit side by side because the table holds duplicates.
                     if (lastIndex == index)
@@ -276,8 +276,8 @@ namespace FennoNex.Common.Util
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool IsEmailFormat(string strEmail)
         {
-            // The domain must start lowercase and end in a 2–6 letter lowercase suffix.
-            return Regex.IsMatch(strEmail, @"^([\w-_]+(?:\.[\w-_]+)*)@((?:[a-z0-9]+(?:-[a-zA-Z0-9]+)*)+\.[a-z]{2,6})$");
+            // The domain is one or more dot-separated labels followed by a 2–6 letter suffix.
+            return Regex.IsMatch(strEmail, @"^([\w-_]+(?:\.[\w-_]+)*)@((?:[a-zA-Z0-9]+(?:-[a-zA-Z0-9]+)*\.)+[a-zA-Z]{2,6})$");
         }
         /// <summary>
         /// 验证是否是合法的手机号码
@@ -287,7 +287,7 @@ namespace FennoNex.Common.Util
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool IsPhoneNumber(string phone)
         {
-            return Regex.IsMatch(phone, @"^(13|15)[^47]+[0-9]{8}");
+            return Regex.IsMatch(phone, @"^(13|15)[0-35689][0-9]{8}$");
         }
 
         /// <summary>
