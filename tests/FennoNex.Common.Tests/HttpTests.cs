@@ -89,11 +89,11 @@ namespace FennoNex.Common.Tests
                 Assert.Equal("192.0.2.7", HttpUtils.GetMemberIP(direct));
                 Assert.Equal("192.0.2.7", HttpUtils.GetClientIPv4(direct));
 
-                HttpRequest proxied = AspNet.Request("", null, "REMOTE_ADDR: 192.0.2.7", "X-Forwarded-For: 198.51.100.1,198.51.100.2", "Via: 1.1 proxy").Request;
+                HttpRequest proxied = AspNet.Request("", null, "REMOTE_ADDR: 192.0.2.7", "X-Forwarded-For: 198.51.100.1, 198.51.100.2", "Via: 1.1 proxy").Request;
                 Assert.Equal("198.51.100.2", HttpUtils.GetFormIpByTransmit(proxied));
-                Assert.Equal("198.51.100.1,198.51.100.2", HttpUtils.GetUserIP(proxied));
-                Assert.Equal("198.51.100.1,198.51.100.2", HttpUtils.GetCustomIp(proxied));
-                Assert.Equal("198.51.100.1,198.51.100.2", HttpUtils.GetMemberIP(proxied));
+                Assert.Equal("198.51.100.2", HttpUtils.GetUserIP(proxied));
+                Assert.Equal("198.51.100.2", HttpUtils.GetCustomIp(proxied));
+                Assert.Equal("198.51.100.2", HttpUtils.GetMemberIP(proxied));
                 Assert.Equal("198.51.100.1", HttpUtils.GetFormIpByTransmit(AspNet.Request("", null, "X-Forwarded-For: 198.51.100.1").Request));
                 Assert.Equal("192.0.2.7", HttpUtils.GetMemberIP(AspNet.Request("", null, "REMOTE_ADDR: 192.0.2.7", "Via: 1.1 proxy").Request));
                 Assert.Equal("127.0.0.1", HttpUtils.GetMemberIP(AspNet.Request("", null, "REMOTE_ADDR: ::1").Request));

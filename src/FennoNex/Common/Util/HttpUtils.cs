@@ -68,8 +68,7 @@ namespace FennoNex.Common.Util
                 try
                 {
                     
-                    HttpWebResponse rsp = (HttpWebResponse)request.GetResponse(); //读取回应  
-
+                    using (HttpWebResponse rsp = (HttpWebResponse)request.GetResponse()) //读取回应  
                     using (Stream stream = rsp.GetResponseStream())
                     {
                         StreamReader reader = new StreamReader(stream, encode);
@@ -107,9 +106,10 @@ namespace FennoNex.Common.Util
                         builder.Remove(builder.Length - 1, 1);  //去掉最后一个&符号  
                         data = System.Text.Encoding.Default.GetBytes(builder.ToString());
                         request.ContentLength = data.Length;
-                        Stream stream = request.GetRequestStream();
-                        stream.Write(data, 0, data.Length);
-                        stream.Close();
+                        using (Stream stream = request.GetRequestStream())
+                        {
+                            stream.Write(data, 0, data.Length);
+                        }
                     }
                     else
                     {
@@ -118,12 +118,12 @@ namespace FennoNex.Common.Util
 
                     try
                     {
-                        HttpWebResponse rsp = (HttpWebResponse)request.GetResponse(); //读取回应  
-                        Stream stream = rsp.GetResponseStream();
-                        StreamReader reader = new StreamReader(stream, encode);
-                        result = reader.ReadToEnd(); //获取返回的数据资料  
-
-                        stream.Close();
+                        using (HttpWebResponse rsp = (HttpWebResponse)request.GetResponse()) //读取回应  
+                        using (Stream stream = rsp.GetResponseStream())
+                        {
+                            StreamReader reader = new StreamReader(stream, encode);
+                            result = reader.ReadToEnd(); //获取返回的数据资料  
+                        }
                     }
                     catch (Exception e)
                     {
@@ -176,7 +176,7 @@ namespace FennoNex.Common.Util
                 if (IP.IndexOf(",") >= 0)
                 {
                     string[] str = StringHelper.SplitStrings(IP, ",");
-                    IP = str[str.Length - 1];
+                    IP = str[str.Length - 1].Trim();
                 }
             }
             return IP;
@@ -197,7 +197,7 @@ namespace FennoNex.Common.Util
                 }
                 else
                 {
-                    return request.ServerVariables["HTTP_X_FORWARDED_FOR"];
+                    return GetFormIpByTransmit(request);
                 }
             }
             catch (Exception)
@@ -212,7 +212,7 @@ namespace FennoNex.Common.Util
         /// <returns>若失败则返回回送地址</returns>  
         public static string GetCustomIp(HttpRequest request)
         {
-            string ip = request.ServerVariables["HTTP_X_FORWARDED_FOR"];
+            string ip = GetFormIpByTransmit(request);
             if (string.IsNullOrEmpty(ip))
             {
                 ip = request.ServerVariables["REMOTE_ADDR"];
@@ -232,7 +232,7 @@ namespace FennoNex.Common.Util
             {
                 try
                 {
-                    ip = request.ServerVariables["HTTP_X_FORWARDED_FOR"].ToString();
+                    ip = GetFormIpByTransmit(request);
                 }
                 catch (Exception)
                 {

@@ -65,10 +65,12 @@ namespace FennoNex.Common.Util
                 //httpwebrequest发起请求
 
                 HttpWebRequest request = (HttpWebRequest)WebRequest.Create(url);
-                HttpWebResponse response = (HttpWebResponse)request.GetResponse();
-                StreamReader content_reader = new StreamReader(response.GetResponseStream(), Encoding.UTF8);
-                // From here on the variable holds the gateway's reply text, not the request URL.
-                url = content_reader.ReadToEnd();
+                using (HttpWebResponse response = (HttpWebResponse)request.GetResponse())
+                using (StreamReader content_reader = new StreamReader(response.GetResponseStream(), Encoding.UTF8))
+                {
+                    // From here on the variable holds the gateway's reply text, not the request URL.
+                    url = content_reader.ReadToEnd();
+                }
                 switch (Type)
                 {
                     case 1:

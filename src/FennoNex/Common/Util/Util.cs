@@ -146,15 +146,14 @@ namespace FennoNex.Common.Util
             string buff = "";
 
             //获取返回的数据 
-            HttpWebResponse httpwebresponse = (HttpWebResponse)httpwebrequest.GetResponse();
-            Stream stream = httpwebresponse.GetResponseStream();
             // Decodes with the machine's default code page and ignores any charset the server
             // sends.
-            StreamReader streamReader = new StreamReader(stream, Encoding.Default);
-            buff = streamReader.ReadToEnd();
-
-            streamReader.Close();
-            stream.Close();
+            using (HttpWebResponse httpwebresponse = (HttpWebResponse)httpwebrequest.GetResponse())
+            using (Stream stream = httpwebresponse.GetResponseStream())
+            using (StreamReader streamReader = new StreamReader(stream, Encoding.Default))
+            {
+                buff = streamReader.ReadToEnd();
+            }
             return buff;
         }
     }
