@@ -129,6 +129,8 @@ namespace FennoNex.Common.Tests
                 notify.DoShow("success");
                 HttpContext.Current.Response.Flush(); // as the server does at the end of the request
                 Assert.Equal("success", AspNet.Output.ToString());
+                string mixed = "b=2&A_c=3&a=1&sign=" + AspNet.Md5("A_c=3&a=1&b=2alipay-key").ToLower();
+                Assert.True(new AlipayWithdrawResponseHandler(AspNet.Request("", mixed)) { GetKey = "alipay-key" }.SignValidation());
             });
         }
 

@@ -13,10 +13,11 @@ namespace FennoNex.Common.Tests
             AspNet.Run(_ =>
             {
                 SignUtils.ClientKey = "service-key";
-                var paras = new Dictionary<string, string> { { "b", "2" }, { "a", "1" }, { "empty", "" }, { "key", "k" } };
-                Assert.Equal("a=1&b=2service-key", SignUtils.GetSignedParasStringBuilder(paras, "service-key").ToString());
+                var paras = new Dictionary<string, string> { { "b", "2" }, { "a", "1" }, { "C", "3" }, { "empty", "" }, { "key", "k" } };
+                Assert.Equal("C=3&a=1&b=2service-key", SignUtils.GetSignedParasStringBuilder(paras, "service-key").ToString());
                 var signed = SignUtils.GetSignedParas(paras);
-                Assert.Equal(AspNet.Md5("a=1&b=2service-key").ToLower(), signed["sign"]);
+                Assert.Equal(AspNet.Md5("C=3&a=1&b=2service-key").ToLower(), signed["sign"]);
+                Assert.True(SignUtils.SignValidation(new Dictionary<string, string> { { "a", "1" }, { "C", "3" }, { "b", "2" } }, signed["sign"]));
                 Assert.True(SignUtils.SignValidation(signed, signed["sign"]));
                 signed["jtnid"] = "left out";
                 Assert.True(SignUtils.SignValidation(signed, signed["sign"]));
@@ -52,6 +53,11 @@ namespace FennoNex.Common.Tests
             var values = SignUtils.GetPropertyNameValues(new Order { Id = 3, Name = "pen", Count = 2, Child = new Order { Name = "inner", Count = 1 } });
             Assert.Equal(new Dictionary<string, string> { { "Id", "3" }, { "Name", "pen" }, { "Paid", "False" }, { "Count", "2" }, { "State", "New" } }, values);
             Assert.Null(SignUtils.GetPropertyNameValues(null));
+            Assert.Equal("", SignUtils.GetPropertyNameValues(new Order())["Name"]);
+            Assert.Equal("book", SignUtils.GetPropertyNameValues(new { Id = 1, Row = new Row { Title = "book" } })["Title"]);
+            var list = SignUtils.GetPropertyNameValues(new List<Row> { new Row { Title = "pen" } });
+            Assert.Equal("pen", list["Title"]);
+            Assert.Equal("1", list["Count"]);
         }
 
         [Fact]

@@ -27,6 +27,7 @@ namespace FennoNex.Common.Util
                 inputBye = Encoding.GetEncoding("GB2312").GetBytes(encypStr);
             }
             outputBye = m5.ComputeHash(inputBye);
+            m5.Dispose();
             retStr = System.BitConverter.ToString(outputBye);
             retStr = retStr.Replace("-", "").ToUpper();
             return retStr;
@@ -36,6 +37,7 @@ namespace FennoNex.Common.Util
             MD5 md5 = MD5.Create();
 
             byte[] hash = md5.ComputeHash(System.Text.Encoding.UTF8.GetBytes(code));
+            md5.Dispose();
 
             StringBuilder sb = new StringBuilder();
             for (int i = 0; i < hash.Length; i++)

@@ -107,8 +107,8 @@ namespace FennoNex.Common.Util
         {
             StringBuilder sb = new StringBuilder();
 
-            // Sorts the caller's list in place, using the current culture's string comparison.
-            aKeys.Sort();
+            // Sorts the caller's list in place, in ordinal (ASCII) order.
+            aKeys.Sort(StringComparer.Ordinal);
 
             foreach (string k in aKeys)
             {

@@ -76,7 +76,7 @@ namespace FennoNex.Common.Util
         {
             StringBuilder sbHtml = new StringBuilder();
             System.Collections.ArrayList keys = new System.Collections.ArrayList(paras.Keys);
-            keys.Sort();
+            keys.Sort(StringComparer.Ordinal);
             string value;
             foreach (string key in keys)
             {
@@ -123,6 +123,7 @@ namespace FennoNex.Common.Util
                 inputBye = Encoding.GetEncoding("GB2312").GetBytes(encypStr);
             }
             outputBye = m5.ComputeHash(inputBye);
+            m5.Dispose();
 
             retStr = System.BitConverter.ToString(outputBye);
             retStr = retStr.Replace("-", "").ToUpper();
@@ -138,7 +139,7 @@ namespace FennoNex.Common.Util
             StringBuilder sbHtml = new StringBuilder();
             System.Collections.ArrayList keys = new System.Collections.ArrayList(paras.Keys);
 
-            keys.Sort();
+            keys.Sort(StringComparer.Ordinal);
 
             string value;
             foreach (string key in keys)
@@ -231,28 +232,51 @@ namespace FennoNex.Common.Util
                 {
                     foreach (var item in objInfoList)
                     {
-                        GetPropertyNameValues(item);
+                        AddMissingNameValues(propertyStr, GetPropertyNameValues(item));
                     }
                 }
             }
 
             foreach (System.Reflection.PropertyInfo info in objPropertys)
             {
+                // 索引器没有单一的值
+                if (info.GetIndexParameters().Length > 0)
+                {
+                    continue;
+                }
                 string PropertyName = info.Name;
                 string PropertyType = info.PropertyType.Name;
                 object PropertyValue = info.GetValue(objInfo, null);
 
                 if (info.PropertyType.IsValueType || PropertyType.ToUpper().StartsWith("String".ToUpper()))
                 {
-                    propertyStr.Add(PropertyName, PropertyValue.ToString());
+                    propertyStr[PropertyName] = Convert.ToString(PropertyValue);
                 }
                 else
                 {
-                    GetPropertyNameValues(PropertyValue);
+                    AddMissingNameValues(propertyStr, GetPropertyNameValues(PropertyValue));
                 }
             }
 
             return propertyStr;
+        }
+
+        /// <summary>
+        /// 把嵌套对象的属性值并入结果,已有的同名属性保持不变
+        /// </summary>
+        private static void AddMissingNameValues(Dictionary<string, string> propertyStr, Dictionary<string, string> nameValues)
+        {
+            if (nameValues == null)
+            {
+                return;
+            }
+            foreach (KeyValuePair<string, string> nameValue in nameValues)
+            {
+                if (!propertyStr.ContainsKey(nameValue.Key))
+                {
+                    propertyStr.Add(nameValue.Key, nameValue.Value);
+                }
+            }
         }
 
 
