@@ -1,9 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
+using System.ComponentModel;
 using System.IO;
 using System.Xml.Serialization;
 using Ctrip.Common.Utility;
+using FennoNex.Common.FennoNexEnum;
 using FennoNex.Common.Util;
 using Xunit;
 
@@ -59,6 +61,15 @@ namespace FennoNex.Common.Tests
             Assert.Equal(new[] { "a", "", "b" }, StringHelper.SplitStrings("a||b", "|"));
             Assert.Equal(1.3, StringHelper.GetRound(1.26, 1));
             Assert.Equal(-1.3, StringHelper.GetRound(-1.26, 1));
+        }
+
+        [Fact]
+        public void StatusDescriptionsNameTheirOwnStatus()
+        {
+            Func<WaresStatus, string> description = status => ((DescriptionAttribute)typeof(WaresStatus).GetField(status.ToString())
+                .GetCustomAttributes(typeof(DescriptionAttribute), false)[0]).Description;
+            Assert.Equal("其他错误", description(WaresStatus.OtherError));
+            Assert.Equal("推荐商品过多", description(WaresStatus.MuchShop));
         }
 
         [Fact]

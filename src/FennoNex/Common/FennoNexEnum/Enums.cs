@@ -628,9 +628,9 @@ namespace FennoNex.Common.FennoNexEnum
         WaresExist = 27,
         [Description("商品是推荐商品")]
         WaresIsUrlWares = 28,
-        [Description("推荐商品过多")]
-        OtherError = 29,
         [Description("其他错误")]
+        OtherError = 29,
+        [Description("推荐商品过多")]
         MuchShop = 30
     }
 
