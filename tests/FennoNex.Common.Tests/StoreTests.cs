@@ -7,6 +7,13 @@ using Xunit;
 
 namespace FennoNex.Common.Tests
 {
+    /// <summary>Runs alone: the timer test reads the process-wide console and GC count.</summary>
+    [CollectionDefinition("Alone", DisableParallelization = true)]
+    public class AloneCollection
+    {
+    }
+
+    [Collection("Alone")]
     public class StoreTests
     {
         [Fact]
