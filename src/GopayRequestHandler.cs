@@ -15,7 +15,7 @@ public class GopayRequestHandler : RequestHandler
 	* 初始化函数。
 	*/
 
-	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] public GopayRequestHandler(HttpContext context) : base(context)
+	public GopayRequestHandler(HttpContext context) : base(context)
 	{
 		GetUrl = "https://pay.sdo.com/SdoGateWav20/pay/pay.do";
 	}
@@ -26,7 +26,7 @@ public class GopayRequestHandler : RequestHandler
     /// <summary>
     /// 初始化请求
     /// </summary>
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] public override void init()
+    public override void init()
 	{
         // The caller must fill MerUserName, MerOrderNum, OrderAmount, CommodityName and
         // CommodityPrice after init and before CreateSign, because they are signed.
@@ -64,7 +64,7 @@ public class GopayRequestHandler : RequestHandler
         SetParameter("SignMsg","");
 	}
 
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] public override void CreateSign()
+    public override void CreateSign()
 	{
 string merUserName = this.GetParameter("MerUserName");
 string merOrderNum = this.GetParameter("MerOrderNum");    

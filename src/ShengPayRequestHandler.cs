@@ -12,7 +12,7 @@ public class ShengPayRequestHandler : RequestHandler
 	* 初始化函数。
 	*/
 
-	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] public ShengPayRequestHandler(HttpContext context) : base(context)
+	public ShengPayRequestHandler(HttpContext context) : base(context)
 	{
 		GetUrl = "https://pay.sdo.com/SdoGateWav20/pay/pay.do";
 	}
@@ -23,7 +23,7 @@ public class ShengPayRequestHandler : RequestHandler
     /// <summary>
     /// 初始化请求
     /// </summary>
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] public override void init()
+    public override void init()
 	{
         SetParameter("send_type", "online");
 		SetParameter("return_url", "http://shengpay.shengpay.com/return_url.php");
@@ -50,7 +50,7 @@ public class ShengPayRequestHandler : RequestHandler
 	/// <summary>
 	/// 创建MD5摘要,规则是:按固定顺序拼接参数值,最后拼接密钥。
 	/// </summary>
-	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] public override void CreateSign()
+	public override void CreateSign()
 	{
         StringBuilder sb = new StringBuilder();
         // init does not set SPay_MerchantId, SPay_Version, SPay_VirtualUrl, SPay_RedirectUrl or

@@ -3,7 +3,6 @@ using System.Text;
 using System.Web;
 using System.Security.Cryptography;
 using FennoNex.Common.Util;
-using System.Runtime.CompilerServices;
 
 /// <summary>
 /// Request builder for the Tenpay WAP pay gateway: init seeds defaults and CreateSign signs the
@@ -11,7 +10,6 @@ using System.Runtime.CompilerServices;
 /// </summary>
 public class TenpayRequestHandler : RequestHandler
 {
-    [MethodImpl(MethodImplOptions.NoInlining)]
     public TenpayRequestHandler(System.Web.HttpContext context) : base(context)
     {
         //获取入口地址,不包含参数值
@@ -21,7 +19,6 @@ public class TenpayRequestHandler : RequestHandler
     /**
     *初始化函数。
     */
-    [MethodImpl(MethodImplOptions.NoInlining)]
     public override void init()
     {
      
@@ -46,7 +43,6 @@ public class TenpayRequestHandler : RequestHandler
     /**
      * 创建签名SIGN
      */
-    [MethodImpl(MethodImplOptions.NoInlining)]
     public override void CreateSign()
     {
         string requestType= GetParameter("requestType");

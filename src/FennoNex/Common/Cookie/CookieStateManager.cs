@@ -1,5 +1,4 @@
 using System.Web;
-using System.Runtime.CompilerServices;
 
 
 namespace FennoNex.Common.Cookie
@@ -13,19 +12,16 @@ namespace FennoNex.Common.Cookie
     {
         private const string prixCookieName = "COOKIE_{0}";
         private HttpCookieCollection cookieContext;
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public CookieStateManager()
         {
             cookieContext = System.Web.HttpContext.Current.Request.Cookies;
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected void SetCookieValue(string cookieName, string cookieValue)
         {
             // Names get a prefix: "SwitchFlag" is stored as "COOKIE_SwitchFlag".
             string cookieAllName = string.Format(prixCookieName, cookieName);
             System.Web.HttpContext.Current.Response.Cookies[cookieAllName].Value = cookieValue;
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected string GetCookieValue(string cookieName)
         {
             if (cookieContext != null && cookieContext.Count > 0)

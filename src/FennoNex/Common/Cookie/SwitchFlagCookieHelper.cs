@@ -1,5 +1,4 @@
 using System.Web;
-using System.Runtime.CompilerServices;
 
 namespace FennoNex.Common.Cookie
 {
@@ -8,7 +7,6 @@ namespace FennoNex.Common.Cookie
     /// </summary>
     public class SwitchFlagCookieHelper:CookieStateManager
     {
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public SwitchFlagCookieHelper()
         { }
 
@@ -18,7 +16,6 @@ namespace FennoNex.Common.Cookie
         public string SwtichFlag
         {
             // Empty string when the cookie is absent.
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get { return GetCookieValue(CookieNameManager.SwtichFlag); }
         }
 
@@ -27,7 +24,6 @@ namespace FennoNex.Common.Cookie
         /// </summary>
         /// <param name="cookieName"></param>
         /// <param name="cookieValue"></param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void SetValue(string cookieName, string cookieValue)
         {
             // Pass CookieNameManager.SwtichFlag here to set what SwtichFlag reads, since the prefix is added

@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.CompilerServices;
 
 namespace FennoNex.Common.Util
 {
@@ -14,7 +13,6 @@ namespace FennoNex.Common.Util
         /// </summary>
         /// <param name="type">1 平邮  2快递  3 EMS</param>
         /// <param name="post_fee"></param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static decimal GetPostFee(int type, string post_fee)
         {
             int index = 0;

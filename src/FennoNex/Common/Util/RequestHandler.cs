@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Text;
 using System.Web;
-using System.Runtime.CompilerServices;
 
 namespace FennoNex.Common.Util
 {
@@ -24,7 +23,6 @@ namespace FennoNex.Common.Util
         /// <summary>
         /// 构造函数
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public RequestHandler(HttpContext httpContext)
         {
             this.parameters = new Hashtable();
@@ -34,15 +32,15 @@ namespace FennoNex.Common.Util
         //网关地址,不包含参数
         public string GetUrl
         {
-            [MethodImpl(MethodImplOptions.NoInlining)] get { return gateUrl; }
-            [MethodImpl(MethodImplOptions.NoInlining)] set { gateUrl = value; }
+            get { return gateUrl; }
+            set { gateUrl = value; }
         }
 
         //密钥
         public string GetKey
         {
-            [MethodImpl(MethodImplOptions.NoInlining)] get { return key; }
-            [MethodImpl(MethodImplOptions.NoInlining)] set { key = value; }
+            get { return key; }
+            set { key = value; }
         }
 
         /// <summary>
@@ -50,8 +48,8 @@ namespace FennoNex.Common.Util
         /// </summary>
         public string DebugInfo
         {
-            [MethodImpl(MethodImplOptions.NoInlining)] get { return debugInfo; }
-            [MethodImpl(MethodImplOptions.NoInlining)] set { debugInfo = value; }
+            get { return debugInfo; }
+            set { debugInfo = value; }
         }
 
         /** 初始化请求参数 */
@@ -61,7 +59,6 @@ namespace FennoNex.Common.Util
         public abstract void CreateSign();
 
         /** 设置参数值 */
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void SetParameter(string key, string value)
         {
             if (!String.IsNullOrEmpty(key))
@@ -75,7 +72,6 @@ namespace FennoNex.Common.Util
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public string GetParameter(string key)
         {
             string s = (string)parameters[key];
@@ -85,7 +81,6 @@ namespace FennoNex.Common.Util
         /// <summary>
         /// 签名后生成带参数的请求地址,参数按名称排序,值按请求编码进行URL编码
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public string GetRequestURL()
         {
             this.CreateSign();
@@ -114,7 +109,6 @@ namespace FennoNex.Common.Util
         /// <summary>
         /// 获取编码
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected virtual string GetCharset()
         {
             return this.httpContext.Request.ContentEncoding.BodyName;

@@ -27,12 +27,12 @@ namespace FennoNex.Common.Util
         //密钥
 		public string GetKey
         {
-            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] get { return key; }
-            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] set { key = value; }
+            get { return key; }
+            set { key = value; }
         }
 
         /** 应答请求参数 */
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] public void SetParameter(string key, string value)
+		public void SetParameter(string key, string value)
         {
             // Null or empty keys are ignored. An existing key has its value replaced.
             if (!String.IsNullOrEmpty(key))
@@ -45,7 +45,7 @@ namespace FennoNex.Common.Util
                 parameters.Add(key, value);
             }
         }
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] public string GetParameter(string key)
+		public string GetParameter(string key)
         {
             string s = (string)parameters[key];
             // A missing or null value comes back as an empty string, never null.
@@ -57,14 +57,14 @@ namespace FennoNex.Common.Util
         /// </summary>
         public string DebugInfo
         {
-            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] get { return debugInfo; }
-            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] set { debugInfo = value; }
+            get { return debugInfo; }
+            set { debugInfo = value; }
         }
 
         /// <summary>
         /// 构造函数
         /// </summary>
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] public ResponseHandler(HttpContext httpContext)
+		public ResponseHandler(HttpContext httpContext)
         {
             this.parameters = new Hashtable();
             this.httpContext = httpContext;
@@ -94,7 +94,7 @@ namespace FennoNex.Common.Util
         /// <summary>
         /// 签名验证,规则:将参数根据ASCII代码排序后拼接,再拼接密钥进行MD5运算
         /// </summary> 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] public virtual bool SignValidation()
+		public virtual bool SignValidation()
         {
             ArrayList akeys = new ArrayList(this.parameters.Keys);
             return this.SignValidation(akeys);
@@ -103,7 +103,7 @@ namespace FennoNex.Common.Util
         /// <summary>
         /// 签名验证,规则:将参数根据ASCII代码排序后拼接,再拼接密钥进行MD5运算
         /// </summary> 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] public virtual bool SignValidation(ArrayList aKeys)
+		public virtual bool SignValidation(ArrayList aKeys)
         {
             StringBuilder sb = new StringBuilder();
 
@@ -145,13 +145,13 @@ namespace FennoNex.Common.Util
         /// <summary>
         /// 获取编码
         /// </summary> 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] protected virtual string GetCharset()
+		protected virtual string GetCharset()
         {
             // The request's content encoding name, e.g. "utf-8".
             return this.httpContext.Request.ContentEncoding.BodyName;
         }
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] public void DoShow(string show_url)
+		public void DoShow(string show_url)
         {
             this.httpContext.Response.Write(show_url);
             // Response.End stops the request, so code after DoShow does not run.

@@ -2,7 +2,6 @@ using System;
 using System.Text.RegularExpressions;
 using System.Text;
 using System.Security.Cryptography;
-using System.Runtime.CompilerServices;
 
 
 namespace FennoNex.Common.Util
@@ -18,7 +17,6 @@ namespace FennoNex.Common.Util
         /// </summary>
         /// <param name="pwd"></param>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool IsValidatedPassword(string pwd)
         {
             // Null and anything shorter than six characters fail; there is no upper bound.
@@ -34,7 +32,6 @@ namespace FennoNex.Common.Util
         /// </summary>
         /// <param name="userName"></param>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool IsValidatedUserName(string userName)
         {
             if (userName != null && userName.Length > 0)
@@ -49,7 +46,6 @@ namespace FennoNex.Common.Util
         /// </summary>
         /// <param name="validatedString"></param>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool IsBoolean(string validatedString)
         {
             // Case-insensitive match against "True" or "False" only; null input throws.
@@ -60,7 +56,6 @@ namespace FennoNex.Common.Util
         /// </summary>
         /// <param name="validatedString"></param>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool IsNumeric(string validatedString)
         {
             // \G at the start anchors at position 0 like ^. Unsigned digits with an optional
@@ -73,7 +68,6 @@ namespace FennoNex.Common.Util
         /// </summary>
         /// <param name="validatedString"></param>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool IsDigits(string validatedString)
         {
             // Unsigned digits of any length, so a passing string can still overflow int.
@@ -84,7 +78,6 @@ namespace FennoNex.Common.Util
         /// </summary>
         /// <param name="validatedString"></param>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool IsDateTime(string validatedString)
         {
             // Checks only the shape dddd-d-d d:d:d with 1–2 digit fields; ranges are not checked,
@@ -95,7 +88,6 @@ namespace FennoNex.Common.Util
         /// <summary>
         /// 生成六位短信验证码
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static string CreateCode()
         {
             string Code = "";
@@ -118,7 +110,6 @@ namespace FennoNex.Common.Util
         /// 生成指定位数字符串
         /// </summary>
         /// <param name="length">字符串长度</param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static string BuildRandomStr(int length)
         {
             string reval = string.Empty;
@@ -147,13 +138,11 @@ namespace FennoNex.Common.Util
             return reval;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static decimal ToDecimal(object objdecimal)
         {
             // Null or unconvertible input yields 0.
             return ToDecimal(objdecimal, 0);
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static decimal ToDecimal(object objdecimal, decimal defaultValue)
         {
             if (objdecimal == null)
@@ -175,7 +164,6 @@ namespace FennoNex.Common.Util
         /// </summary>
         /// <param name="numCount"></param>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static string CreateRandomNum(int numCount)
         {
             string allCode = "a,1,b,2,c,3,d,4,e,5,f,6,g,7,h,8,i,9,j,a,k,b,l,2,m,c,n,3,o,d,p,4,q,e,r,5,s,f,t,6,u,g,v,7,w,h,x,8,y,i,z,9,A,j,B,a,C,k,D,b,E,l,F,2,G,m,H,c,I,n,J,3,K,o,L,d,M,p,N,4,O,q,P,e,Q,r,R,5,S,s,T,f,U,t,V,6,W,u,X,g,Y,v,Z,7";
@@ -214,7 +202,6 @@ namespace FennoNex.Common.Util
         /// </summary>
         /// <param name="str">被切割的字符串</param>
         /// <param name="limitLength">限制切割长度</param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static string CutStringToLimitLength(string str, int limitLength)
         {
             if (str.Length <= limitLength)
@@ -231,7 +218,6 @@ namespace FennoNex.Common.Util
         /// <param name="maxValue">最大值</param>
         /// <param name="minValue">最小值</param>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool ScopeValidation(object amount, object maxValue, object minValue,Type type)
         {
             // Types are matched by Name only; any other type returns true unchecked. The casts
@@ -273,7 +259,6 @@ namespace FennoNex.Common.Util
         /// </summary>
         /// <param name="strEmail"></param>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool IsEmailFormat(string strEmail)
         {
             // The domain is one or more dot-separated labels followed by a 2–6 letter suffix.
@@ -284,7 +269,6 @@ namespace FennoNex.Common.Util
         /// </summary>
         /// <param name="phone"></param>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool IsPhoneNumber(string phone)
         {
             return Regex.IsMatch(phone, @"^(13|15)[0-35689][0-9]{8}$");
@@ -295,7 +279,6 @@ namespace FennoNex.Common.Util
         /// </summary>
         /// <param name="text"></param>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool ValidateEngligOrNumberSring(string text)
         {
             bool flgSpec = false;
@@ -311,7 +294,6 @@ namespace FennoNex.Common.Util
         /// </summary>
         /// <param name="text"></param>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool ValidateEngligSring(string text)
         {
             bool flgSpec = false;
@@ -325,7 +307,6 @@ namespace FennoNex.Common.Util
         /// </summary>
         /// <param name="inputStr"></param>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool IsSpecifiedLength(string inputStr,int minLength,int maxLength)
         {
             // Both bounds are inclusive.
@@ -337,7 +318,6 @@ namespace FennoNex.Common.Util
         /// <param name="str"></param>
         /// <param name="sign"></param>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static string[] SplitStrings(string str, string sign)
         {
             // Empty entries are kept: "a,,b" split on "," gives three parts.
@@ -349,7 +329,6 @@ namespace FennoNex.Common.Util
         /// <param name="dblnum"></param>
         /// <param name="numberprecision"></param>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static double  GetRound(double dblnum, int numberprecision)
         {
             //修正对于借位的问题

@@ -17,30 +17,25 @@ namespace FennoNex.Common.Util
     [XmlRoot("Dictionary")]
     public class SerializableDictionary<TKey, TValue> : Dictionary<TKey, TValue>, IXmlSerializable
     {
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public SerializableDictionary()
         {
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public SerializableDictionary(IDictionary<TKey, TValue> dictionary)
                     : base(dictionary)
         {
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public SerializableDictionary(IEqualityComparer<TKey> comparer)
                     : base(comparer)
         {
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public SerializableDictionary(int capacity)
                     : base(capacity)
         {
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public SerializableDictionary(int capacity, IEqualityComparer<TKey> comparer)
                     : base(capacity, comparer)
         {
@@ -49,7 +44,6 @@ namespace FennoNex.Common.Util
         /// <summary>
         /// Lets the base Dictionary's ISerializable data rebuild this derived type.
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         protected SerializableDictionary(SerializationInfo info, StreamingContext context)
                     : base(info, context)
         {
@@ -57,13 +51,11 @@ namespace FennoNex.Common.Util
 
         #region IXmlSerializable 成员
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public System.Xml.Schema.XmlSchema GetSchema()
         {
             return null;
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void ReadXml(XmlReader reader)
         {
             XmlSerializer keySerializer = new XmlSerializer(typeof(TKey));
@@ -99,7 +91,6 @@ namespace FennoNex.Common.Util
             reader.ReadEndElement();
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void WriteXml(XmlWriter writer)
         {
             XmlSerializer keySerializer = new XmlSerializer(typeof(TKey));
@@ -131,7 +122,7 @@ namespace FennoNex.Common.Util
         /// <summary>
         /// 以GET方式请求指定地址并返回响应内容
         /// </summary>
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] public static string GetData(string url)
+		public static string GetData(string url)
         {
             // Throws on a null or malformed url. GetResponse throws WebException on timeout or on
             // a non-success status.
