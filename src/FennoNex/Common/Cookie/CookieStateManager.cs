@@ -10,7 +10,7 @@ namespace FennoNex.Common.Cookie
     /// </summary>
     public class CookieStateManager
     {
-        private const string prixCookieName = "COOKIE_{0}";
+        private const string cookieNameFormat = "COOKIE_{0}";
         private HttpCookieCollection cookieContext;
         public CookieStateManager()
         {
@@ -19,14 +19,14 @@ namespace FennoNex.Common.Cookie
         protected void SetCookieValue(string cookieName, string cookieValue)
         {
             // Names get a prefix: "SwitchFlag" is stored as "COOKIE_SwitchFlag".
-            string cookieAllName = string.Format(prixCookieName, cookieName);
+            string cookieAllName = string.Format(cookieNameFormat, cookieName);
             System.Web.HttpContext.Current.Response.Cookies[cookieAllName].Value = cookieValue;
         }
         protected string GetCookieValue(string cookieName)
         {
             if (cookieContext != null && cookieContext.Count > 0)
             {
-                string cookieAllName = string.Format(prixCookieName, cookieName);
+                string cookieAllName = string.Format(cookieNameFormat, cookieName);
                 HttpCookie c = cookieContext[cookieAllName];
                 if (c != null)
                 {

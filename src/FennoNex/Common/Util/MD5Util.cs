@@ -15,20 +15,20 @@ namespace FennoNex.Common.Util
         public static string GetMD5(String encypStr, string charset)
         {
             string retStr;
-            MD5CryptoServiceProvider m5 = new MD5CryptoServiceProvider();
-            byte[] inputBye;
-            byte[] outputBye;
+            MD5CryptoServiceProvider md5 = new MD5CryptoServiceProvider();
+            byte[] inputBytes;
+            byte[] outputBytes;
             try
             {
-                inputBye = Encoding.GetEncoding(charset).GetBytes(encypStr);
+                inputBytes = Encoding.GetEncoding(charset).GetBytes(encypStr);
             }
             catch
             {
-                inputBye = Encoding.GetEncoding("GB2312").GetBytes(encypStr);
+                inputBytes = Encoding.GetEncoding("GB2312").GetBytes(encypStr);
             }
-            outputBye = m5.ComputeHash(inputBye);
-            m5.Dispose();
-            retStr = System.BitConverter.ToString(outputBye);
+            outputBytes = md5.ComputeHash(inputBytes);
+            md5.Dispose();
+            retStr = System.BitConverter.ToString(outputBytes);
             retStr = retStr.Replace("-", "").ToUpper();
             return retStr;
         }

@@ -21,13 +21,13 @@ namespace FennoNex.Common.Util
             Type sourceType = source.GetType();
             Type destType = dest.GetType();
 
-            PropertyInfo[] sourddPropertyInfo = sourceType.GetProperties();
+            PropertyInfo[] sourcePropertyInfo = sourceType.GetProperties();
             PropertyInfo[] propertyInfo = destType.GetProperties();
 
             Assembly ass = Assembly.GetExecutingAssembly();
             foreach (PropertyInfo item in propertyInfo)
             {
-                foreach (PropertyInfo item2 in sourddPropertyInfo)
+                foreach (PropertyInfo item2 in sourcePropertyInfo)
                 {
                     if (item2.Name.ToLower() == item.Name.ToLower())
                     {
@@ -77,13 +77,13 @@ namespace FennoNex.Common.Util
             Type sourceType = source.GetType();
             Type destType = dest.GetType();
 
-            PropertyInfo[] sourddPropertyInfo = sourceType.GetProperties();
+            PropertyInfo[] sourcePropertyInfo = sourceType.GetProperties();
             PropertyInfo[] propertyInfo = destType.GetProperties();
 
             Assembly ass = Assembly.GetExecutingAssembly();
             foreach (PropertyInfo item in propertyInfo)
             {
-                foreach (PropertyInfo item2 in sourddPropertyInfo)
+                foreach (PropertyInfo item2 in sourcePropertyInfo)
                 {
                     if (item2.Name.ToLower()!="updatetime" && item2.Name.ToLower() != "updateby" && item2.Name.ToLower() != "updateby_int" && item2.Name == item.Name)
                     {
@@ -115,7 +115,7 @@ namespace FennoNex.Common.Util
             Type sourceType = source.GetType();
             Type destType = dest.GetType();
 
-            PropertyInfo[] sourddPropertyInfo = sourceType.GetProperties();
+            PropertyInfo[] sourcePropertyInfo = sourceType.GetProperties();
             PropertyInfo[] propertyInfo = destType.GetProperties();
 
             System.Xml.XmlDocument myxd = new System.Xml.XmlDocument();
@@ -133,7 +133,7 @@ namespace FennoNex.Common.Util
                         bool isSet = false;
                         foreach (PropertyInfo item in propertyInfo)
                         {
-                            foreach (PropertyInfo item2 in sourddPropertyInfo)
+                            foreach (PropertyInfo item2 in sourcePropertyInfo)
                             {
                                 if (item2.Name.ToLower() == property.Attributes["TableName"].Value.ToLower() &&
                                     property.Attributes["ModelName"].Value.ToLower() == item.Name.ToLower())
@@ -178,7 +178,7 @@ namespace FennoNex.Common.Util
             Type sourceType = source.GetType();
             Type destType = dest.GetType();
 
-            PropertyInfo[] sourddPropertyInfo = sourceType.GetProperties();
+            PropertyInfo[] sourcePropertyInfo = sourceType.GetProperties();
             PropertyInfo[] propertyInfo = destType.GetProperties();
 
             System.Xml.XmlDocument myxd = new System.Xml.XmlDocument();
@@ -196,7 +196,7 @@ namespace FennoNex.Common.Util
                         bool isSet = false;
                         foreach (PropertyInfo item in propertyInfo)
                         {
-                            foreach (PropertyInfo item2 in sourddPropertyInfo)
+                            foreach (PropertyInfo item2 in sourcePropertyInfo)
                             {
                                 if (item2.Name.ToLower() == property.Attributes["TableName"].Value.ToLower() &&
                                     property.Attributes["ModelName"].Value.ToLower() == item.Name.ToLower())

@@ -42,7 +42,7 @@ namespace FennoNex.Common.Util
         {
             // Picks the gateway. Only 1, 2 and 3 build a URL. Any other value leaves the URL
             // empty, and the request then fails and surfaces as exception 20027.
-            int Type = ConvertHelper.ToInt32(ConfigurationManager.AppSettings["SMSType"]);
+            int smsType = ConvertHelper.ToInt32(ConfigurationManager.AppSettings["SMSType"]);
             string url = "";
 
             bool result = false;
@@ -50,7 +50,7 @@ namespace FennoNex.Common.Util
             string cell = HttpUtility.UrlEncode(phone);
             try
             {
-                switch (Type)
+                switch (smsType)
                 {
                     case 1:
                         url = "http://www.900sms.com/smssender.aspx?key=YOUR_SMS_KEY&taskname=sms_send&smsid=YOUR_SMS_ID&cell=" + cell + "&smscontent=" + content;
@@ -71,7 +71,7 @@ namespace FennoNex.Common.Util
                     // From here on the variable holds the gateway's reply text, not the request URL.
                     url = content_reader.ReadToEnd();
                 }
-                switch (Type)
+                switch (smsType)
                 {
                     case 1:
                         DataSet SmsDataSet = new DataSet();

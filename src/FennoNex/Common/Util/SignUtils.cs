@@ -107,25 +107,25 @@ namespace FennoNex.Common.Util
         {
             string retStr;
 
-            MD5CryptoServiceProvider m5 =
+            MD5CryptoServiceProvider md5 =
                       new MD5CryptoServiceProvider();
 
             //创建md5对象
-            byte[] inputBye;
-            byte[] outputBye;
+            byte[] inputBytes;
+            byte[] outputBytes;
 
             try
             {
-                inputBye = Encoding.GetEncoding(charset).GetBytes(encypStr);
+                inputBytes = Encoding.GetEncoding(charset).GetBytes(encypStr);
             }
             catch (Exception ex)
             {
-                inputBye = Encoding.GetEncoding("GB2312").GetBytes(encypStr);
+                inputBytes = Encoding.GetEncoding("GB2312").GetBytes(encypStr);
             }
-            outputBye = m5.ComputeHash(inputBye);
-            m5.Dispose();
+            outputBytes = md5.ComputeHash(inputBytes);
+            md5.Dispose();
 
-            retStr = System.BitConverter.ToString(outputBye);
+            retStr = System.BitConverter.ToString(outputBytes);
             retStr = retStr.Replace("-", "").ToUpper();
 
             return retStr;

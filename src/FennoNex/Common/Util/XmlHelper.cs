@@ -10,13 +10,13 @@ namespace FennoNex.Common.Util
         public static string Serialize(object obj)
         {
             string result = string.Empty;
-            var xmlSializer = new XmlSerializer(obj.GetType());
+            var xmlSerializer = new XmlSerializer(obj.GetType());
             using (var memoryStream = new MemoryStream())
             {
                 using (var xmlTextWriter = new XmlTextWriter(memoryStream, Encoding.UTF8))
                 {
                     xmlTextWriter.Formatting = System.Xml.Formatting.Indented;
-                    xmlSializer.Serialize(xmlTextWriter, obj);
+                    xmlSerializer.Serialize(xmlTextWriter, obj);
                     memoryStream.Seek(0, SeekOrigin.Begin);
                     var streamReader = new StreamReader(memoryStream);
 
