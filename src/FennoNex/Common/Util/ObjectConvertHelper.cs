@@ -24,21 +24,13 @@ namespace FennoNex.Common.Util
             PropertyInfo[] sourcePropertyInfo = sourceType.GetProperties();
             PropertyInfo[] propertyInfo = destType.GetProperties();
 
-            Assembly ass = Assembly.GetExecutingAssembly();
             foreach (PropertyInfo item in propertyInfo)
             {
                 foreach (PropertyInfo item2 in sourcePropertyInfo)
                 {
                     if (item2.Name.ToLower() == item.Name.ToLower())
                     {
-                        try
-                        {
-                            item.SetValue(dest, item2.GetValue(source, null), null);
-                        }
-                        catch
-                        {
-                            throw;
-                        }
+                        item.SetValue(dest, item2.GetValue(source, null), null);
                         break;
                     }
                 }
@@ -55,7 +47,6 @@ namespace FennoNex.Common.Util
             StringBuilder sb = new StringBuilder();
             Type type = obj.GetType();
             PropertyInfo[] propertyInfo = type.GetProperties();
-            Assembly ass = Assembly.GetExecutingAssembly();
             foreach (PropertyInfo item in propertyInfo)
             {
                 if (item.GetValue(obj, null) == null)
@@ -80,7 +71,6 @@ namespace FennoNex.Common.Util
             PropertyInfo[] sourcePropertyInfo = sourceType.GetProperties();
             PropertyInfo[] propertyInfo = destType.GetProperties();
 
-            Assembly ass = Assembly.GetExecutingAssembly();
             foreach (PropertyInfo item in propertyInfo)
             {
                 foreach (PropertyInfo item2 in sourcePropertyInfo)
@@ -138,16 +128,9 @@ namespace FennoNex.Common.Util
                                 if (item2.Name.ToLower() == property.Attributes["TableName"].Value.ToLower() &&
                                     property.Attributes["ModelName"].Value.ToLower() == item.Name.ToLower())
                                 {
-                                    try
-                                    {
-                                        item.SetValue(dest, item2.GetValue(source, null), null);
-                                        isSet = true;
-                                        break;
-                                    }
-                                    catch
-                                    {
-                                        throw;                                        
-                                    }
+                                    item.SetValue(dest, item2.GetValue(source, null), null);
+                                    isSet = true;
+                                    break;
                                 }
                             }
                             if (isSet)
@@ -201,16 +184,9 @@ namespace FennoNex.Common.Util
                                 if (item2.Name.ToLower() == property.Attributes["TableName"].Value.ToLower() &&
                                     property.Attributes["ModelName"].Value.ToLower() == item.Name.ToLower())
                                 {
-                                    try
-                                    {
-                                        item.SetValue(dest, item2.GetValue(source, null), null);
-                                        isSet = true;
-                                        break;
-                                    }
-                                    catch
-                                    {
-                                        throw;
-                                    }
+                                    item.SetValue(dest, item2.GetValue(source, null), null);
+                                    isSet = true;
+                                    break;
                                 }
                             }
                             if (isSet)

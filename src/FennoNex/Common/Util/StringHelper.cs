@@ -281,12 +281,9 @@ namespace FennoNex.Common.Util
         /// <returns></returns>
         public static bool ValidateEngligOrNumberSring(string text)
         {
-            bool flgSpec = false;
             // True when no character falls outside ASCII letters, digits and U+4E00–U+9FA5; the
             // empty string passes.
-            flgSpec = !Regex.IsMatch(text, @"[^0-9a-zA-Z\u4E00-\u9FA5]");
-
-            return flgSpec;
+            return !Regex.IsMatch(text, @"[^0-9a-zA-Z\u4E00-\u9FA5]");
         }
 
         /// <summary>
@@ -296,10 +293,7 @@ namespace FennoNex.Common.Util
         /// <returns></returns>
         public static bool ValidateEngligSring(string text)
         {
-            bool flgSpec = false;
-            flgSpec = Regex.IsMatch(text, @"^[a-zA-Z]+$");
-
-            return flgSpec;
+            return Regex.IsMatch(text, @"^[a-zA-Z]+$");
         }
 
         /// <summary>
