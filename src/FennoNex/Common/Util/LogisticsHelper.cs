@@ -69,7 +69,7 @@ namespace FennoNex.Common.Util
             }
             catch (System.InvalidOperationException)
             {
-                throw new FennoNex.Common.FennoNexException.FennoNexOperateException(string.Format("公司名称{0}不存在物流系统中", companyName), 1);
+                throw new FennoNex.Common.FennoNexException.FennoNexOperateException(string.Format("公司名称{0}不存在物流系统中", companyName), FennoNex.Common.FennoNexException.FennoNexCustomerExceptionCode.NoSuchLogisticsCompany);
             }
 
             return retInfo;
@@ -88,7 +88,7 @@ namespace FennoNex.Common.Util
             }
             catch (System.InvalidOperationException)
             {
-                throw new FennoNex.Common.FennoNexException.FennoNexOperateException(string.Format("公司编码{0}不存在物流系统中", companyCode), 1);
+                throw new FennoNex.Common.FennoNexException.FennoNexOperateException(string.Format("公司编码{0}不存在物流系统中", companyCode), FennoNex.Common.FennoNexException.FennoNexCustomerExceptionCode.NoSuchLogisticsCompany);
             }
 
             return retInfo;

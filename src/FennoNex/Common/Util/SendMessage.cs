@@ -115,7 +115,7 @@ namespace FennoNex.Common.Util
             }
             catch (Exception)
             {
-                throw new FennoNexOperateException("短信发送异常", 20027);
+                throw new FennoNexOperateException("短信发送异常", FennoNexCustomerExceptionCode.NetworkAnomaly);
             }
             return result;
         }
